@@ -20,8 +20,9 @@ public class SceneLoader : MonoBehaviour {
   }
 
   protected void Start() {
-    AndroidJavaClass androidClass = new AndroidJavaClass("com.cydafen.tango.player.unity.SceneLoader");
-    androidClass.CallStatic("updateActiveScene",_activeScene);
+    using (AndroidJavaClass androidClass = new AndroidJavaClass("com.cydafen.tango.player.unity.SceneLoader")) {
+      androidClass.CallStatic("updateActiveScene",_activeScene);
+    }
     StartCoroutine(PreloadScene());
   }
 

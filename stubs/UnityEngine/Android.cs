@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         // Keyed "class.member"; set by the host.
         public static readonly Dictionary<string, Func<object[], object>> answers = new Dictionary<string, Func<object[], object>>();
@@ -23,6 +23,7 @@ namespace UnityEngine
         public T Call<T>(string method, params object[] args) => (T)Answer(method, args);
         public void CallStatic(string method, params object[] args) => Answer(method, args);
         public T GetStatic<T>(string field) => (T)Answer(field, null);
+        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

@@ -31,6 +31,7 @@ namespace UnityEngine
             }
             else if (o is Component c)
             {
+                Host.Send(c, "OnDisable");
                 Host.Send(c, "OnDestroy");
                 c.gameObject.components.Remove(c);
             }

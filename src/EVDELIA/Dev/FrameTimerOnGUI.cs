@@ -24,6 +24,11 @@ namespace EVDELIA.Dev
             rect_text = new Rect(0, 0, 80, 20);
         }
 
+        void OnDisable()
+        {
+            Destroy(gui_tex);
+        }
+
         void OnGUI()
         {
             if (stats == null)
