@@ -9,8 +9,8 @@ namespace EVDELIA.Android
         /// </summary>
         public static AndroidJavaObject GetCurrentActivity()
         {
-            AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            return unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+            using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+                return unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
         }
     }
 }
