@@ -9,7 +9,7 @@ public class SetAndroidResolution : MonoBehaviour
     {
         Resolution target = GetTargetResolution();
         Debug.Log("UNITY RESOLUTION: " + target);
-        Screen.SetResolution((int) target.width, (int) target.height, false);
+        Screen.SetResolution(target.width, target.height, false);
     }
 
     static int RESOLUTION
