@@ -8,10 +8,6 @@ namespace EVDELIA
         [SerializeField] private EvdeliaActor sourceEvdeliaActor;
         [SerializeField] private GameObject sourceGameObject;
 
-        public EvdeliaActorClone()
-        {
-        }
-
         public EvdeliaActor GetSourceEvdeliaActor()
         {
             return this.sourceEvdeliaActor;
