@@ -45,7 +45,6 @@ public class SceneLoader : MonoBehaviour {
   private void LoadScene(string sceneName) {
     EVDELIA.Android.Log.d (_preloadScene, "LoadScene(" + sceneName + ") called");
 
-    Scene theScene = SceneManager.GetSceneByName(sceneName);
     if (_targetScene == sceneName && _sceneLoad != null) {
       _sceneLoad.allowSceneActivation = true;
     }

@@ -19,7 +19,6 @@ namespace UnityEngine.SceneManagement
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
         public static Scene GetActiveScene() => active;
-        public static Scene GetSceneByName(string name) => new Scene { name = name };
 
         // A scene loaded in Single mode replaces the objects of the one before.
         public static void LoadScene(string name, LoadSceneMode mode)
