@@ -166,7 +166,7 @@ private bool CheckResources()
 
             // Offsets are scaled by 1 / 2^downsample so the blur covers the same screen width at
             // any downsample. Downsample 1 and blurSize 8 give offsets of +4 and -4.
-            float widthMod = 1.0f / (1.0f * (1 << downsample));
+            float widthMod = 1.0f / (1 << downsample);
 
             //Set blurring parameters.
             blurMaterial.SetVector("_Parameter", new Vector4(blurSize * widthMod, -blurSize * widthMod, 0.0f, 0.0f));
@@ -189,10 +189,9 @@ private bool CheckResources()
             //Perform gaussian blur pass for object.
             for (int i = 0; i < blurIterations; i++)
             {
-                float iterationOffs = (i * 1.0f);
                 // Each iteration widens the offsets by its index, so with the values above
                 // iteration 0 samples at ±4 and iteration 1 at ±5.
-                blurMaterial.SetVector("_Parameter", new Vector4(blurSize * widthMod + iterationOffs, -blurSize * widthMod - iterationOffs, 0.0f, 0.0f));
+                blurMaterial.SetVector("_Parameter", new Vector4(blurSize * widthMod + i, -blurSize * widthMod - i, 0.0f, 0.0f));
 
                 //Vertical blur.
                 RenderTexture rt2 = RenderTexture.GetTemporary(rtW, rtH, 0, source.format);
