@@ -1,4 +1,4 @@
-// The start: plays the engine host's part for each job. It makes the objects that the scenes would
+// Plays the engine host's part for each script: makes the objects that the scenes would
 // hold, sets their inspector fields, answers the Java calls and runs frames, then prints what came of it.
 using System;
 using System.Text;
